@@ -1,0 +1,14 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Explicit values YES 0 through CLOSED 5; keep them when editing.
+/// </summary>
+public enum AndroidDialogResult {
+	YES 		=0,
+	NO			=1,
+	RATED		=2,
+	REMIND		=3,
+	DECLINED	=4,
+	CLOSED  	=5
+}
