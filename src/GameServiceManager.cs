@@ -53,7 +53,7 @@ public class GameServiceManager : MonoBehaviour
             }
             // If the service holds a higher all-time global score, it raises the local best to
             // match.
-            UM_Score score = UM_GameServiceManager.Instance.GetCurrentPlayerScore("garnevo.stack.leaderboard", UM_TimeSpan.ALL_TIME, UM_CollectionType.GLOBAL);
+            UM_Score score = UM_GameServiceManager.Instance.GetCurrentPlayerScore("garnevo.stack.leaderboard", GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL);
             if (PlayerPrefs.GetInt("BestScore",0) < score.LongScore)
             {
                 PlayerPrefs.SetInt("BestScore", (int)score.LongScore);

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Explicit values YES 0 through CLOSED 5; keep them when editing.
 /// </summary>
-public enum AndroidDialogResult {
+public enum MNDialogResult {
 	YES 		=0,
 	NO			=1,
 	RATED		=2,

@@ -1,0 +1,59 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts the game afresh, as the example does, and plays it through the example's commands.</summary>
+static class Play
+{
+    /// <summary>Puts every static of the game's assembly back to its start value, then sets up as the example does.</summary>
+    public static void Start(RuntimePlatform platform = RuntimePlatform.Android)
+    {
+        foreach (Type t in typeof(Program).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition && !t.Name.StartsWith("<")))
+        {
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
+                f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+            if (t.TypeInitializer == null) continue;
+            // Invoking a type initializer through reflection no longer runs it again; a call does.
+            var rerun = new DynamicMethod("rerun", null, Type.EmptyTypes, t.Module, true);
+            ILGenerator il = rerun.GetILGenerator();
+            il.Emit(OpCodes.Call, t.TypeInitializer);
+            il.Emit(OpCodes.Ret);
+            rerun.Invoke(null, null);
+        }
+        Program.Setup(platform);
+    }
+
+    public static void Run(params string[] lines)
+    {
+        foreach (string line in lines) Program.Run(line);
+    }
+
+    public static FallingCubesController Game { get { return Program.Find<FallingCubesController>(); } }
+    public static string Score { get { return Game.scoreText.text; } }
+
+    /// <summary>Waits until the moving block is over the tower, stepsLate steps further on its way, and taps.</summary>
+    public static void Drop(int stepsLate = 0)
+    {
+        for (int i = 0; i < 600; i++)
+        {
+            GameObject moving = Program.MovingBlock();
+            if (moving != null)
+            {
+                float way = moving.GetComponent<RightDiscreteMove>() != null ? 1 : -1;
+                float target = Program.CellsX(Program.TowerTop()) + way * 0.5f * stepsLate;
+                if (Math.Abs(Program.CellsX(moving) - target) <= 0.26f)
+                {
+                    Run("space");
+                    return;
+                }
+            }
+            Host.Frame(Program.FrameTime);
+        }
+        throw new Exception("No block came over the tower.");
+    }
+}
