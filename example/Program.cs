@@ -228,7 +228,7 @@ public static class Program
         {
             parts.Add("score " + game.scoreText.text);
             GameObject top = TowerTop(), moving = MovingBlock();
-            if (top != null) parts.Add("top " + Describe(top));
+            if (top != null) parts.Add("tower " + Blocks().Count(b => !IsMoving(b)) + " blocks, top " + Describe(top));
             if (moving != null) parts.Add("moving " + Describe(moving));
             if (game.endGamePanel.activeSelf) parts.Add("end panel: last " + game.lblLastScore.text + ", best " + game.lblBestScore.text);
         }
