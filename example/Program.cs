@@ -172,10 +172,9 @@ public static class Program
         {
             Console.WriteLine("Usage: wait S | save KEY VALUE | load KEY");
         }
-        string scene = Host.scene;
         Host.Frame(FrameTime);
-        // A scene loads at the end of the frame: one more frame starts it.
-        if (Host.scene != scene) Host.Frame(FrameTime);
+        // Their scene loads at the end of the frame: one more frame starts it.
+        if (words[0] == "play" || words[0] == "restart") Host.Frame(FrameTime);
     }
 
     static void Click<T>(Action<T> click) where T : Component

@@ -3,8 +3,6 @@ using UnityEngine;
 public class AdvertisementController : MonoBehaviour {
 
 	void Start () {
-		// "Plays" restarts at zero on every launch.
-		PlayerPrefs.SetInt ("Plays", 0);
 		GoogleMobileAd.Init ();
 		GoogleMobileAd.LoadInterstitialAd ();
 		GoogleMobileAdBanner adBnr = GoogleMobileAd.CreateAdBanner (TextAnchor.UpperCenter, GADBannerSize.SMART_BANNER);

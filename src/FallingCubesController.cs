@@ -350,6 +350,9 @@ public class FallingCubesController : MonoBehaviour {
         // null from then on.
         Destroy(blocks[blocks.Count-1].gameObject);
         Time.timeScale = 0;
+        // The overlap count is spent, so an untapped pass ends the game once, not on every later
+        // frame.
+        intersection = 0;
         // LastScore and BestScore in PlayerPrefs feed the end panel, and BestScore also feeds the
         // leaderboard submission.
         PlayerPrefs.SetInt("LastScore", score);
@@ -372,7 +375,7 @@ public class FallingCubesController : MonoBehaviour {
         int plays = PlayerPrefs.GetInt("Plays", 0);
         plays = plays + 1;
         PlayerPrefs.SetInt("Plays", plays);
-        if (plays % 5 == 0 && Time.timeScale != 0)
+        if (plays % 5 == 0)
         {
             advertisementController.GetComponent<AdvertisementController>().ShowInterstitialAd();
 

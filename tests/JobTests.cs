@@ -18,4 +18,21 @@ public class JobTests
         Play.Run("wait 0.2");
         Assert.Equal(8, Program.MovingBlock().transform.childCount);
     }
+
+    [Fact]
+    public void Ads_show_the_banner_at_start_and_one_interstitial_after_the_fifth_finished_game()
+    {
+        Play.Start();
+        Play.Run("play");
+        Assert.Contains("Ad banner shown: UpperCenter, SMART_BANNER", Play.Output.ToString());
+        for (int game = 1; game <= 5; game++)
+        {
+            if (game > 1) Play.Run("restart");
+            // Odd games end on an untapped pass, even ones on a tap before the block reaches the tower.
+            Play.Run(game % 2 == 1 ? "wait 8" : "space", "wait 1");
+            Assert.True(Play.Game.endGamePanel.activeSelf);
+            Assert.Equal(game == 5 ? 1 : 0, GoogleMobileAd.interstitialsShown);
+        }
+        Assert.Equal(5, PlayerPrefs.GetInt("Plays"));
+    }
 }

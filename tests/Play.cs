@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
@@ -10,9 +11,13 @@ using Xunit;
 /// <summary>Starts the game afresh, as the example does, and plays it through the example's commands.</summary>
 static class Play
 {
+    /// <summary>What the game and the stand-ins printed since Start.</summary>
+    public static StringWriter Output;
+
     /// <summary>Puts every static of the game's assembly back to its start value, then sets up as the example does.</summary>
     public static void Start(RuntimePlatform platform = RuntimePlatform.Android)
     {
+        Console.SetOut(Output = new StringWriter());
         foreach (Type t in typeof(Program).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition && !t.Name.StartsWith("<")))
         {
             foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
