@@ -9,6 +9,7 @@ public class SavedGamesMgr : MonoBehaviour {
 	void Start () {
 		if (isIOS)
 		{
+			iCloudManager.OnCloudInitAction += CloudInitAction;
 			ISN_Singleton<iCloudManager>.Instance.init ();
 		}
 		else {

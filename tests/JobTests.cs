@@ -35,4 +35,17 @@ public class JobTests
         }
         Assert.Equal(5, PlayerPrefs.GetInt("Plays"));
     }
+
+    [Fact]
+    public void Cloud_save_on_iOS_reports_the_init_and_brings_a_saved_value_back()
+    {
+        Play.Start(RuntimePlatform.IPhonePlayer);
+        Play.Run("play");
+        Assert.Equal("iCloud: Initialisation Success!", MNPopup.lastMessage);
+
+        Play.Run("save best 42", "load best");
+        Assert.Equal("best: 42", MNPopup.lastMessage);
+        Assert.Equal("42", PlayerPrefs.GetString("best"));
+        Assert.Equal(1, Program.Find<CloudDataReceiver>().loads);
+    }
 }
