@@ -138,6 +138,6 @@ public class ChangeSplashBackground : MonoBehaviour
     // picks a random list of 3 colors and returns it
     public List<Color32> getColorMapRandom()
     {
-        return colorMap[Random.Range(0, 11)];
+        return colorMap[Random.Range(0, 12)];
     }
  }

@@ -135,6 +135,6 @@ public class ColorGenerator : MonoBehaviour {
     // picks a random list of 3 colors and returns it
     public List<Color32> getColorMapRandom()
     {
-       return colorMap[UnityEngine.Random.Range(0,11)];
+       return colorMap[UnityEngine.Random.Range(0,12)];
     }
 }

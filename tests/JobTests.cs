@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -47,5 +49,28 @@ public class JobTests
         Assert.Equal("best: 42", MNPopup.lastMessage);
         Assert.Equal("42", PlayerPrefs.GetString("best"));
         Assert.Equal(1, Program.Find<CloudDataReceiver>().loads);
+    }
+
+    static HashSet<string> Draws(System.Func<List<Color32>> draw)
+    {
+        return new HashSet<string>(Enumerable.Range(0, 600).Select(i => string.Join(" ", draw())));
+    }
+
+    [Fact]
+    public void Splash_play_loads_the_game_whose_background_layers_are_tinted_from_one_of_twelve_sets()
+    {
+        Play.Start();
+        Play.Run("wait 0.1");
+        Assert.Equal(12, Draws(Program.Find<ChangeSplashBackground>().getColorMapRandom).Count);
+
+        Play.Run("play");
+        Assert.Equal("GameScene", Host.scene);
+        Transform background = Program.Find<ChangeBackground>().background.transform;
+        var layers = Enumerable.Range(0, 3).Select(i => background.GetChild(i)).ToList();
+        Assert.All(layers, layer => Assert.Equal(layer.GetChild(0).GetComponent<SpriteRenderer>().color, layer.GetChild(1).GetComponent<SpriteRenderer>().color));
+        string tint = string.Join(" ", layers.Select(layer => layer.GetChild(0).GetComponent<SpriteRenderer>().color));
+        HashSet<string> sets = Draws(ColorGenerator.instance.getColorMapRandom);
+        Assert.Equal(12, sets.Count);
+        Assert.Contains(tint, sets);
     }
 }
