@@ -205,7 +205,7 @@ public static class Program
     public static GameObject MovingBlock() { return Blocks().LastOrDefault(IsMoving); }
 
     /// <summary>The highest block at rest, the newest where two share a row.</summary>
-    public static GameObject TowerTop() { return Blocks().Where(b => !IsMoving(b)).OrderBy(b => b.transform.position.y).LastOrDefault(); }
+    public static GameObject TowerTop() { return Blocks().Where(b => !IsMoving(b)).OrderBy(b => Math.Round(b.transform.position.y, 2)).LastOrDefault(); }
 
     /// <summary>The middle of the block's cells, which trims and the regrown prefabs move off its position.</summary>
     public static float CellsX(GameObject block)

@@ -39,11 +39,18 @@ public class UM_GameServiceManager : SA_Singleton<UM_GameServiceManager>
     public UM_ConnectionState ConnectionSate = UM_ConnectionState.DISCONNECTED;
     readonly Dictionary<string, long> best = new Dictionary<string, long>();
 
+    /// <summary>Connected in the next frame, when the service's answer comes in.</summary>
     public void Connect()
     {
-        ConnectionSate = UM_ConnectionState.CONNECTED;
-        Debug.Log("Game services: connected");
-        OnPlayerConnected?.Invoke();
+        ConnectionSate = UM_ConnectionState.CONNECTING;
+        GameObject answer = new GameObject("GameServiceAnswer");
+        UnityEngine.Object.DontDestroyOnLoad(answer);
+        answer.AddComponent<ServiceAnswer>().arrive = () =>
+        {
+            ConnectionSate = UM_ConnectionState.CONNECTED;
+            Debug.Log("Game services: connected");
+            OnPlayerConnected?.Invoke();
+        };
     }
 
     /// <summary>Keeps the higher of the score given and the one already held.</summary>
@@ -61,5 +68,17 @@ public class UM_GameServiceManager : SA_Singleton<UM_GameServiceManager>
     public void ShowLeaderBoardsUI()
     {
         foreach (KeyValuePair<string, long> board in best) Debug.Log("Leaderboard " + board.Key + ": best " + board.Value);
+    }
+}
+
+/// <summary>Carries a service's answer into the next frame, as a native plugin's callback arrives.</summary>
+class ServiceAnswer : MonoBehaviour
+{
+    public Action arrive;
+
+    void Update()
+    {
+        Destroy(gameObject);
+        arrive();
     }
 }

@@ -73,4 +73,129 @@ public class JobTests
         Assert.Equal(12, sets.Count);
         Assert.Contains(tint, sets);
     }
+
+    [Fact]
+    public void Regrowth_after_eight_clean_drops_slides_a_cube_out_walks_the_player_and_lays_a_longer_block()
+    {
+        Play.Start();
+        Play.Run("play");
+        Play.Drop(stepsLate: 1);
+        for (int i = 0; i < 7; i++) Play.Drop();
+        Assert.Equal(8, Program.TowerTop().transform.childCount);
+        Assert.DoesNotContain("Sound: friction", Play.Output.ToString());
+        Transform player = Program.Find<SwipeHandler>().transform;
+
+        Play.Drop();
+        Assert.Contains("Sound: friction", Play.Output.ToString());
+        Play.Run("wait 0.5");
+        Assert.Equal("block9 1(Clone)", Program.TowerTop().name);
+        Assert.Equal(9, Program.TowerTop().transform.childCount);
+        Assert.InRange(System.Math.Abs(player.position.x), 0.4f, 0.5f);
+        float stoodAt = player.position.x;
+        Play.Run("wait 0.5");
+        Assert.Equal(stoodAt, player.position.x);
+    }
+
+    [Fact]
+    public void Game_over_shows_the_last_and_best_scores_widens_the_camera_and_ignores_taps()
+    {
+        Play.Start();
+        Play.Run("play");
+        Play.Drop();
+        Play.Drop();
+        Play.Run("wait 8");
+        Assert.Contains("end panel: last 2, best 2", Program.Status());
+        Assert.InRange(Play.Game.camerac.GetComponent<Camera>().orthographicSize, 10, 10.15f);
+        Play.Run("space", "wait 1");
+        Assert.Equal("2", Play.Score);
+
+        // A tap while the block is still far from the tower drops it off the tower.
+        Play.Run("restart", "space", "wait 1");
+        Assert.Contains("end panel: last 0, best 2", Program.Status());
+        Assert.Equal(2, PlayerPrefs.GetInt("BestScore"));
+    }
+
+    [Theory]
+    [InlineData(RuntimePlatform.Android, Constants.androidAppUrl)]
+    [InlineData(RuntimePlatform.IPhonePlayer, Constants.iphoneAppUrl)]
+    public void End_panel_rates_shares_the_score_with_the_store_link_and_restarts(RuntimePlatform platform, string storeLink)
+    {
+        Play.Start(platform);
+        Play.Run("play");
+        Play.Drop();
+        Play.Run("wait 8", "rate", "share");
+        Assert.Equal("market://details?id=com.GarneVo.Stack+", Host.openedUrl);
+        Assert.Equal("Text to share | OMG! I got 1 points in Stack+ game. " + storeLink + " | 720x1280 screenshot", UM_ShareUtility.lastShared);
+
+        Play.Run("restart");
+        Assert.Equal("0", Play.Score);
+        Assert.False(Play.Game.endGamePanel.activeSelf);
+        Assert.NotNull(Program.MovingBlock());
+    }
+
+    [Fact]
+    public void Back_key_asks_before_quitting_in_both_scenes()
+    {
+        Play.Start();
+        Play.Run("back", "no");
+        Assert.False(Host.quit);
+        Play.Run("play", "back", "back", "no");
+        Assert.False(Host.quit);
+        Play.Run("yes");
+        Assert.True(Host.quit);
+        Assert.Equal(3, Play.Output.ToString().Split("Popup: Leaving Game / Do you want to quit?").Length - 1);
+    }
+
+    [Fact]
+    public void Sound_mutes_and_unmutes_every_source_and_keeps_the_choice_across_restarts()
+    {
+        Play.Start();
+        Play.Run("play", "mute", "restart");
+        AudioController audio = Program.Find<AudioController>();
+        Assert.False(audio.isSoundOn());
+        Assert.All((AudioSource[])Object.FindObjectsOfType(typeof(AudioSource)), source => Assert.Equal(0, source.volume));
+        Play.Run("unmute");
+        Assert.True(audio.isSoundOn());
+        Assert.Equal(1, Program.Find<AudioSource>().volume);
+        Assert.Equal(1, PlayerPrefs.GetFloat("Sound"));
+    }
+
+    [Fact]
+    public void Leaderboard_connects_on_first_request_submits_the_best_and_takes_a_higher_score_from_the_service()
+    {
+        Play.Start();
+        Play.Run("play");
+        Play.Drop();
+        Play.Run("wait 8");
+        UM_GameServiceManager.Instance.SubmitScore("garnevo.stack.leaderboard", 50);
+        Assert.Equal(UM_ConnectionState.DISCONNECTED, UM_GameServiceManager.Instance.ConnectionSate);
+
+        Play.Run("leaderboard");
+        Assert.Equal(UM_ConnectionState.CONNECTED, UM_GameServiceManager.Instance.ConnectionSate);
+        Assert.Contains("Leaderboard garnevo.stack.leaderboard: best 50", Play.Output.ToString());
+        Assert.Equal(50, PlayerPrefs.GetInt("BestScore"));
+    }
+
+    [Fact]
+    public void Rate_prompt_shows_after_a_week_and_records_the_answer()
+    {
+        Play.Start();
+        Assert.DoesNotContain("Popup: Like this game?", Play.Output.ToString());
+        PlayerPrefs.SetString("RatePopUp", System.DateTime.Now.AddDays(-8).ToBinary().ToString());
+        Host.LoadScene("SplashScene");
+        Play.Run("wait 0.1", "rated");
+        Assert.Contains("Popup: Like this game?", Play.Output.ToString());
+        Assert.Equal("Rated", PlayerPrefs.GetString("Rate"));
+    }
+
+    [Fact]
+    public void Cloud_save_on_Android_reports_the_save_and_brings_a_saved_value_back()
+    {
+        Play.Start();
+        Play.Run("play", "save best 42");
+        Assert.Equal("Game Save Result: Games Saved: best", MNPopup.lastMessage);
+        Play.Run("load best");
+        Assert.Equal("42", PlayerPrefs.GetString("best"));
+        Assert.Equal(1, Program.Find<CloudDataReceiver>().loads);
+    }
 }

@@ -44,7 +44,7 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>Plays nothing: it keeps the clip that played last and the volume it played at.</summary>
+    /// <summary>Plays nothing: it prints each clip and keeps the one that played last and the volume it played at.</summary>
     public class AudioSource : Behaviour
     {
         public float volume = 1;
@@ -55,6 +55,7 @@ namespace UnityEngine
         {
             lastClip = clip;
             lastVolume = volume * volumeScale;
+            Debug.Log("Sound: " + clip.name + " at volume " + lastVolume);
         }
     }
 

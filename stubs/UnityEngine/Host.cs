@@ -31,6 +31,7 @@ namespace UnityEngine
         public static void AddPrefab(string name, GameObject root)
         {
             RemoveTree(root);
+            root.name = name;
             prefabs[name] = root;
         }
 
