@@ -14,7 +14,7 @@ public class JobTests
         Assert.Equal("1", Play.Score);
         Assert.Equal(9, Program.TowerTop().transform.childCount);
 
-        Play.Drop(stepsLate: 1);
+        Play.Drop(0.5f);
         Assert.Equal("2", Play.Score);
         Assert.Equal(8, Program.TowerTop().transform.childCount);
         Play.Run("wait 0.2");
@@ -79,7 +79,7 @@ public class JobTests
     {
         Play.Start();
         Play.Run("play");
-        Play.Drop(stepsLate: 1);
+        Play.Drop(0.5f);
         for (int i = 0; i < 7; i++) Play.Drop();
         Assert.Equal(8, Program.TowerTop().transform.childCount);
         Assert.DoesNotContain("Sound: friction", Play.Output.ToString());

@@ -41,21 +41,16 @@ static class Play
     public static FallingCubesController Game { get { return Program.Find<FallingCubesController>(); } }
     public static string Score { get { return Game.scoreText.text; } }
 
-    /// <summary>Waits until the moving block is over the tower, stepsLate steps further on its way, and taps.</summary>
-    public static void Drop(int stepsLate = 0)
+    /// <summary>Waits until the moving block's cells are over the tower's, moved by offset, and taps.</summary>
+    public static void Drop(float offset = 0)
     {
         for (int i = 0; i < 600; i++)
         {
             GameObject moving = Program.MovingBlock();
-            if (moving != null)
+            if (moving != null && Math.Abs(Program.CellsX(moving) - Program.CellsX(Program.TowerTop()) - offset) <= 0.26f)
             {
-                float way = moving.GetComponent<RightDiscreteMove>() != null ? 1 : -1;
-                float target = Program.CellsX(Program.TowerTop()) + way * 0.5f * stepsLate;
-                if (Math.Abs(Program.CellsX(moving) - target) <= 0.26f)
-                {
-                    Run("space");
-                    return;
-                }
+                Run("space");
+                return;
             }
             Host.Frame(Program.FrameTime);
         }
