@@ -16,6 +16,7 @@ public static class Program
     {
         Host.UsePrefsFile("playerprefs.txt");
         Setup(args.Contains("ios") ? RuntimePlatform.IPhonePlayer : RuntimePlatform.Android);
+        Host.Frame(FrameTime);
         Console.WriteLine(Status());
         string line;
         while (!Host.quit && (line = Console.ReadLine()) != null)
