@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -74,7 +73,7 @@ namespace UnityEngine
         }
     }
 
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube }
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public class GameObject : Object

@@ -29,8 +29,6 @@ namespace UnityEngine
             float f = maxDistanceDelta / distance;
             return new Vector3(current.x + d.x * f, current.y + d.y * f, current.z + d.z * f);
         }
-
-        public override string ToString() { return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ", " + z.ToString("0.00") + ")"; }
     }
 
     public struct Quaternion
@@ -65,8 +63,8 @@ namespace UnityEngine
         public override string ToString() { return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")"; }
     }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4 }
+    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight }
+    public enum TextureFormat { RGB24 = 3 }
     public enum KeyCode { None = 0, Escape = 27, Space = 32 }
     public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 }
