@@ -1,5 +1,5 @@
 // Stand-in for the game services plugin (not the plugin's code): no server; it starts
-// disconnected, connects at once when asked, keeps the best score per leaderboard and prints the
+// disconnected, connects in the next frame when asked, keeps the best score per leaderboard and prints the
 // boards. SA_Singleton here also serves the saved-games stand-in.
 using System;
 using System.Collections.Generic;
