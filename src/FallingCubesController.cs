@@ -83,7 +83,7 @@ public class FallingCubesController : MonoBehaviour {
             camerac.GetComponent<Camera>().orthographicSize += 0.15f;
         }
 
-        if (isBlockDead && !cubeTransform)
+        if (isBlockDead && !cubeTransform && Time.timeScale != 0)
         {
             // 0 spawns on the left and moves right. 1 spawns on the right and moves left.
             direction = UnityEngine.Random.Range(0, 2);
@@ -150,6 +150,7 @@ public class FallingCubesController : MonoBehaviour {
                 block = (GameObject)Instantiate(Resources.Load(path_block), new Vector3(duplicateBlockStartPos.x, posY - 0.49f), Quaternion.identity);
 
                 blocks.Add(block);
+                Destroy(cube);
                 cubeTransform = false;
                 // Spawning waits while the cube grows. Setting this lets the next Update spawn.
                 isBlockDead = true;
@@ -157,7 +158,7 @@ public class FallingCubesController : MonoBehaviour {
             }
         }
 
-        if(Input.GetKeyUp(KeyCode.Space))
+        if(Input.GetKeyUp(KeyCode.Space) && !cubeTransform)
         {
             OnTap();
         }

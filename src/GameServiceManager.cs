@@ -24,6 +24,11 @@ public class GameServiceManager : MonoBehaviour
 
     }
 
+    void OnDestroy()
+    {
+        UM_GameServiceManager.OnPlayerConnected -= OnPlayerConnected;
+    }
+
     public void showLeaderboard()
     {
 

@@ -12,10 +12,6 @@ public class SavedGamesMgr : MonoBehaviour {
 			iCloudManager.OnCloudInitAction += CloudInitAction;
 			ISN_Singleton<iCloudManager>.Instance.init ();
 		}
-		else {
-			// Subscribed once here; ActionGameSaveResult unsubscribes itself after one result.
-			GooglePlaySavedGamesManager.ActionGameSaveResult += ActionGameSaveResult;
-		}
 	}
 	
 	// Update is called once per frame
@@ -23,6 +19,7 @@ public class SavedGamesMgr : MonoBehaviour {
 	}
 
 	private void CloudInitAction (ISN_Result result) {
+		iCloudManager.OnCloudInitAction -= CloudInitAction;
 
 		if(result.IsSucceeded) {
 
@@ -94,7 +91,8 @@ public class SavedGamesMgr : MonoBehaviour {
 		}
 		else {
 				// On Android the key becomes the snapshot title and the value its description, the
-				// fields get reads back.
+				// fields get reads back. Each put subscribes anew; the handler answers once.
+				GooglePlaySavedGamesManager.ActionGameSaveResult += ActionGameSaveResult;
 				GooglePlaySavedGamesManager.Instance.CreateNewSnapshot (key, value, null, string.Empty, 0L);
 		}
 	}

@@ -36,6 +36,13 @@ public class UIController : MonoBehaviour {
 
     public void OnShareButtonClick()
     {
+        StartCoroutine(ShareScreenshot());
+    }
+
+    // ReadPixels reads the frame on screen, which is only drawn by the end of the frame.
+    IEnumerator ShareScreenshot()
+    {
+        yield return new WaitForEndOfFrame();
         int width = Screen.width;
         int height = Screen.height;
         // Copies the full screen into an RGB texture without mipmaps; Apply uploads it before
@@ -53,6 +60,7 @@ public class UIController : MonoBehaviour {
         {
             UM_ShareUtility.ShareMedia("Text to share", "OMG! I got " + PlayerPrefs.GetInt("LastScore", 0) + " points in Stack+ game. " + Constants.androidAppUrl, texture);
         }
+        Destroy(texture);
         // Relative path, resolved against the working directory; File.Delete does nothing if the
         // file is missing.
         File.Delete("UnityScreenshot.png");

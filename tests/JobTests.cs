@@ -87,7 +87,10 @@ public class JobTests
 
         Play.Drop();
         Assert.Contains("Sound: friction", Play.Output.ToString());
-        Play.Run("wait 0.5");
+        // A tap while the cube slides out neither scores the laid block again nor regrows it again.
+        Play.Run("space", "wait 0.5");
+        Assert.Equal("9", Play.Score);
+        Assert.Single(Play.Output.ToString().Split("Sound: friction").Skip(1));
         Assert.Equal("block9 1(Clone)", Program.TowerTop().name);
         Assert.Equal(9, Program.TowerTop().transform.childCount);
         Assert.InRange(System.Math.Abs(player.position.x), 0.4f, 0.5f);
@@ -126,6 +129,8 @@ public class JobTests
         Play.Run("wait 8", "rate", "share");
         Assert.Equal("market://details?id=com.GarneVo.Stack+", Host.openedUrl);
         Assert.Equal("Text to share | OMG! I got 1 points in Stack+ game. " + storeLink + " | 720x1280 screenshot", UM_ShareUtility.lastShared);
+        // The screenshot is read once the frame is drawn.
+        Assert.DoesNotContain("ReadPixels", Play.Output.ToString());
 
         Play.Run("restart");
         Assert.Equal("0", Play.Score);

@@ -64,7 +64,13 @@ namespace UnityEngine
     {
         public int width, height;
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) { this.width = width; this.height = height; }
-        public void ReadPixels(Rect source, int destX, int destY) { }
+
+        /// <summary>As in Unity, the screen holds the frame only once it is drawn, at the end of the frame;
+        /// read before that, it gives an error and not the frame.</summary>
+        public void ReadPixels(Rect source, int destX, int destY)
+        {
+            if (!Host.drawn) Debug.Log("Error: ReadPixels outside the drawn frame: the screenshot is not the screen.");
+        }
         public void Apply() { }
     }
 }

@@ -2,6 +2,7 @@
 // services (Time, Input, Random, Resources, PlayerPrefs, Application, Screen, Debug) that the game's
 // scripts call. Host is not Unity's: it is what the program that plays Unity's part calls.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -20,6 +21,9 @@ namespace UnityEngine
         internal static string pendingScene;
         static HashSet<KeyCode> pressed = new HashSet<KeyCode>();
         internal static HashSet<KeyCode> down = new HashSet<KeyCode>();
+        static List<(MonoBehaviour, IEnumerator)> endOfFrame = new List<(MonoBehaviour, IEnumerator)>();
+        /// <summary>True at the end of the frame, once the frame is drawn.</summary>
+        internal static bool drawn;
 
         public static string scene;
         public static string openedUrl;
@@ -62,7 +66,8 @@ namespace UnityEngine
             return go.kept || (go.transform.parent != null && Kept(go.transform.parent.gameObject));
         }
 
-        /// <summary>One frame: Start where it is due, Update, then the destroys and a pending scene load.</summary>
+        /// <summary>One frame: Start where it is due, Update, the destroys, the coroutines waiting for the end of
+        /// the frame, then a pending scene load.</summary>
         public static void Frame(float seconds)
         {
             down = pressed;
@@ -92,9 +97,16 @@ namespace UnityEngine
                     c.gameObject.components.Remove(c);
                     c.destroyed = true;
                 }
+                else o.destroyed = true;
             }
             destroyQueue.Clear();
             objects.RemoveAll(o => o.destroyed);
+
+            drawn = true;
+            var waiting = endOfFrame;
+            endOfFrame = new List<(MonoBehaviour, IEnumerator)>();
+            foreach ((MonoBehaviour b, IEnumerator routine) in waiting) if (!b.destroyed) Resume(b, routine);
+            drawn = false;
 
             if (pendingScene != null)
             {
@@ -110,8 +122,23 @@ namespace UnityEngine
         {
             if (go.destroyed) return;
             foreach (Transform child in go.transform.children) Kill(child.gameObject);
+            foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>()) Call(b, "OnDestroy");
             foreach (Component c in go.components) c.destroyed = true;
             go.destroyed = true;
+        }
+
+        /// <summary>Runs a coroutine to its next yield, and keeps it for the end of the frame if it yielded.
+        /// What it throws is printed.</summary>
+        internal static void Resume(MonoBehaviour b, IEnumerator routine)
+        {
+            try
+            {
+                if (routine.MoveNext()) endOfFrame.Add((b, routine));
+            }
+            catch (Exception e)
+            {
+                Debug.Log(e.GetType().Name + ": " + e.Message);
+            }
         }
 
         /// <summary>Calls a message method, private too, if the behaviour has one. What it throws is printed.</summary>

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (not Unity's code): objects, components, transforms and the calls
 // on them that the game's scripts make. The frame that drives them is in Host.cs.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -135,6 +136,13 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool started;
+
+        /// <summary>Runs the routine to its first yield; each yield waits for the end of the frame.</summary>
+        public void StartCoroutine(IEnumerator routine) { Host.Resume(this, routine); }
+    }
+
+    public class WaitForEndOfFrame
+    {
     }
 
     /// <summary>Position and scale only; no rotation is used. World position comes from the parent's.</summary>
