@@ -78,7 +78,7 @@ public class FallingCubesController : MonoBehaviour {
         {
             if (block != null)
             {
-                Destroy(block.gameObject);
+                Destroy(block);
             }
             camerac.GetComponent<Camera>().orthographicSize += 0.15f;
         }
@@ -200,17 +200,17 @@ public class FallingCubesController : MonoBehaviour {
 
         if (block1.GetComponent<BoxCollider2D>().bounds.Intersects(block2.GetComponent<BoxCollider2D>().bounds))
         {
-            Bounds blockBounds = block1.transform.GetChild(0).GetComponent<BoxCollider2D>().bounds;
-            bool stop = true;
-            while (stop)
+            Bounds pileBounds = block1.transform.GetChild(0).GetComponent<BoxCollider2D>().bounds;
+            bool trimming = true;
+            while (trimming)
             {
                 // Every cell has fallen away, so nothing landed and the caller ends the game.
                 if (block2.transform.childCount == 0)
                 {
                     return false;
                 }
-                Bounds pileBounds = block2.transform.GetChild(0).GetComponent<BoxCollider2D>().bounds;
-                if (blockBounds.center.x > pileBounds.center.x + 0.25f)
+                Bounds blockBounds = block2.transform.GetChild(0).GetComponent<BoxCollider2D>().bounds;
+                if (pileBounds.center.x > blockBounds.center.x + 0.25f)
                 {
                     block2.GetComponent<BlockFallingApart>().enabled = true;
                     block2.GetComponent<BlockFallingApart>().addGravity(0);
@@ -225,34 +225,34 @@ public class FallingCubesController : MonoBehaviour {
                 }
                 else
                 {
-                    stop = false;
+                    trimming = false;
                 }
             }
 
             // The same check at the other end, comparing the last cells.
             int size = block1.transform.childCount;
-            blockBounds = block1.transform.GetChild(size - 1).GetComponent<BoxCollider2D>().bounds;
-            stop = true;
-            while (stop)
+            pileBounds = block1.transform.GetChild(size - 1).GetComponent<BoxCollider2D>().bounds;
+            trimming = true;
+            while (trimming)
             {
                 if (block2.transform.childCount == 0)
                 {
                     return false;
                 }
-                Bounds pileBounds = block2.transform.GetChild(block2.transform.childCount - 1).GetComponent<BoxCollider2D>().bounds;
-                if (blockBounds.center.x < pileBounds.center.x - 0.25f)
+                Bounds blockBounds = block2.transform.GetChild(block2.transform.childCount - 1).GetComponent<BoxCollider2D>().bounds;
+                if (pileBounds.center.x < blockBounds.center.x - 0.25f)
                 {
                     block2.GetComponent<BlockFallingApart>().enabled = true;
                     block2.GetComponent<BlockFallingApart>().addGravity(block2.transform.childCount - 1);
                     audioController.GetComponent<AudioController>().playBlockFall();
-                    BoxCollider2D cobleta = block2.GetComponent<BoxCollider2D>();
-                    cobleta.size = new Vector2(cobleta.size.x - 1, cobleta.size.y);
-                    block2.GetComponent<BoxCollider2D>().offset = new Vector2(cobleta.offset.x -0.5f, cobleta.offset.y);
+                    BoxCollider2D collider = block2.GetComponent<BoxCollider2D>();
+                    collider.size = new Vector2(collider.size.x - 1, collider.size.y);
+                    block2.GetComponent<BoxCollider2D>().offset = new Vector2(collider.offset.x -0.5f, collider.offset.y);
                     successCount = 0;
                 }
                 else
                 {
-                    stop = false;
+                    trimming = false;
                 }
             }
 
@@ -260,7 +260,7 @@ public class FallingCubesController : MonoBehaviour {
             sizeOfBlock = block2.transform.childCount;
             // successCount is not reset after a regrowth. From 8 clean drops on, every further
             // clean drop grows the block one more cell, until it reaches 9.
-            if (successCount >= 8 && sizeOfBlock != 9)
+            if (successCount >= Constants.SuccessCount && sizeOfBlock != 9)
             {
                 sizeOfBlock++;
                 cube = GameObject.CreatePrimitive(PrimitiveType.Cube);
@@ -349,7 +349,7 @@ public class FallingCubesController : MonoBehaviour {
     {
         // The newest block leaves the scene, but its entry stays in blocks and compares equal to
         // null from then on.
-        Destroy(blocks[blocks.Count-1].gameObject);
+        Destroy(blocks[blocks.Count-1]);
         Time.timeScale = 0;
         // The overlap count is spent, so an untapped pass ends the game once, not on every later
         // frame.

@@ -91,7 +91,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { CheckAlive(); return (Transform)components[0]; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeInHierarchy { get { return activeSelf && (((Transform)components[0]).parentTransform?.gameObject.activeInHierarchy ?? true); } }
 
         public void SetActive(bool value) { activeSelf = value; }
