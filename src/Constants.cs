@@ -16,9 +16,6 @@ public static class Constants  {
 														// would have been CAMERA_INITIAL_FALL_SPEED + Block Count / CAMERA_FALL_ACCELERATION
 	public const string appleId = "YOUR_APPLE_APP_ID"; // The APPLE ID of iOS App that would be used in popup.
 	public const string androidId = "YOUR_ANDROID_APP_ID"; // The ANDROID ID int(diqit value) of Android App that would be used in popup.
-	/// <summary>
-	/// Matches the store link both rate buttons build inline, so change them together.
-	/// </summary>
 	public const string androidAppUrl = "market://details?id=" + "com.GarneVo.Stack+"; //Android App's store url, it is used to switch Google Play Store on the android device.
 	public const string iphoneAppUrl = "itms-apps://itunes.apple.com/app/stack+/idYOUR_APPLE_APP_ID"+"??ls=1&mt=8" ;//The iPhone App's store url that would be used in public link.
 	public const float outOfSceneRight = 3.4f; // The value of horizontal point that vertical character passes near.

@@ -31,7 +31,7 @@ public class RatingMgr : MonoBehaviour {
 
     public void OnRateButtonClick()
     {
-        Application.OpenURL("market://details?id=" + "com.GarneVo.Stack+");
+        Application.OpenURL(Constants.androidAppUrl);
         PlayerPrefs.SetString("Rate", "Rated");
     }
     public void initializeRatePopUp()

@@ -31,7 +31,7 @@ public class UIController : MonoBehaviour {
 
 	public void OnRateButtonClick()
 	{
-		Application.OpenURL ("market://details?id=" + "com.GarneVo.Stack+");
+		Application.OpenURL (Constants.androidAppUrl);
     }
 
     public void OnShareButtonClick()
