@@ -6,30 +6,29 @@ using UnityEngine;
 /// </summary>
 public class LeftDiscreteMove : MonoBehaviour
 {
-    float initialTime;
-    int time = 50;
-    float speed = 0.1f;
+    float nextStepTime;
+    int stepsLeft = 50;
+    float stepInterval = 0.1f;
 
     // Use this for initialization
     void Start()
     {
-        initialTime = Time.timeSinceLevelLoad;
-        int plus = (int)(Time.timeSinceLevelLoad / 40);
+        nextStepTime = Time.timeSinceLevelLoad;
+        int periods = (int)(Time.timeSinceLevelLoad / 40);
         // The step interval shrinks by 0.01 for every 40 s since level load: 0.1 at the start,
         // 0.09 after 40 s, 0.08 after 80 s.
-        speed = speed - (plus*0.01f);
+        stepInterval = stepInterval - (periods*0.01f);
         
     }
 
     // Update is called once per frame
     void Update()
     {
-        if (initialTime < Time.timeSinceLevelLoad && time > 0)
+        if (nextStepTime < Time.timeSinceLevelLoad && stepsLeft > 0)
         {
-            Vector3 pos_nxt = new Vector3(transform.position.x - 0.5f, transform.position.y, transform.position.z);
-            initialTime += speed;
-            transform.position = pos_nxt;
-            time--;
+            nextStepTime += stepInterval;
+            transform.position = new Vector3(transform.position.x - 0.5f, transform.position.y, transform.position.z);
+            stepsLeft--;
         }
     }
 }
