@@ -11,9 +11,9 @@ public class AudioController : MonoBehaviour {
 
 
 	void Start() {
-		float i = PlayerPrefs.GetFloat("Sound", 1f);
+		float sound = PlayerPrefs.GetFloat("Sound", 1f);
 		// Only an exact 1 counts as on; any other stored value mutes.
-		if (i == 1f) {
+		if (sound == 1f) {
 			unmute();
 		}
 		else {

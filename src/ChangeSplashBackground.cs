@@ -18,7 +18,7 @@ public class ChangeSplashBackground : MonoBehaviour
         // object to be ready.
         colorMap = new Dictionary<int, List<Color32>>();
 
-        List<Color32> colorList = new List<Color32>();
+        List<Color32> colorList;
 
         // Color 1
         colorList = new List<Color32>();

@@ -18,7 +18,7 @@ public class ColorGenerator : MonoBehaviour {
         // example from another script's Start that runs first, finds it null.
         colorMap = new Dictionary<int, List<Color32>>();
 
-        List<Color32> colorList = new List<Color32>();
+        List<Color32> colorList;
 
         // Color 1
         colorList = new List<Color32>();

@@ -11,8 +11,7 @@ public class RatingMgr : MonoBehaviour {
 		}
 		DateTime currentDate = System.DateTime.Now;
 		// The stored text is a DateTime.ToBinary value, which FromBinary restores.
-		long temp = Convert.ToInt64 (PlayerPrefs.GetString ("RatePopUp", DateTime.Now.ToBinary().ToString()));
-		DateTime oldDate = DateTime.FromBinary(temp);
+		DateTime oldDate = DateTime.FromBinary(Convert.ToInt64 (PlayerPrefs.GetString ("RatePopUp", DateTime.Now.ToBinary().ToString())));
 
 		TimeSpan differenceDate = currentDate.Subtract(oldDate);
 		// Days counts whole days, so 7 days and 23 hours still waits; the prompt needs at least 8.

@@ -68,6 +68,3 @@ namespace UnityEngine
     public enum KeyCode { None = 0, Escape = 27, Space = 32 }
     public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 }
-
-// UIController names this namespace; nothing of it is used.
-namespace UnityEngine.UI { }
